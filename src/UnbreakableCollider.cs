@@ -1,0 +1,66 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class UnbreakableCollider : MonoBehaviour {
+
+	public Transform DotPrefab;
+	private Vector3 lastDotPosition;
+	float forbidAreaY = 2.4f;
+	private ResourceManager rm;
+	List<GameObject> listAdditionTrain;
+
+	// Use this for initialization
+	void Start () {
+		// Relies on an object named exactly "ResourceManager" being in the scene.
+		rm = GameObject.Find ("ResourceManager").GetComponent<ResourceManager> ();
+	}
+
+	public void Init() {
+		if (listAdditionTrain == null) {
+			listAdditionTrain = new List<GameObject>();
+		}
+		else {
+			DestroyAdditionTrain ();
+			listAdditionTrain = new List<GameObject>();
+		}
+	}
+		
+	// Update is called once per frame
+	void Update () {
+		if (Input.GetMouseButton(0) && GameStateManager.gameState == GameState.Set) 
+		{
+			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+			// Dots cannot be drawn above y = 2.4, the band where the bike starts and the counters
+			// are shown.
+			if (ray.origin.y < forbidAreaY) 
+			{
+				// Holding the mouse still adds no dots, because a position equal to the last one
+				// is skipped and no counter is spent.
+				Vector3 newDotPosition = ray.origin - ray.direction;
+				if(newDotPosition != lastDotPosition && rm.currentResource > 0)
+				{
+					// Each dot spends one counter, so the number of dots is capped at
+					// numberResource per attempt.
+					rm.decreaseResource();
+					MakeADot(newDotPosition);
+				}
+			}
+		}
+
+	}
+
+	private void MakeADot(Vector3 newDotPosition) {
+		// Dots are placed at z -1, the same depth as the bike.
+		GameObject newDot = ((Transform)Instantiate(DotPrefab, new Vector3(newDotPosition.x, newDotPosition.y,-1), Quaternion.identity)).gameObject;
+		listAdditionTrain.Add (newDot);
+		lastDotPosition = newDotPosition;
+	}
+
+	public void DestroyAdditionTrain () {
+		GameObject additionTrain;
+		for(int i=0;i<listAdditionTrain.Count;i++) {
+			additionTrain = listAdditionTrain[i];
+			Destroy(additionTrain);
+		}
+	}
+}
