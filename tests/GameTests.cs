@@ -154,8 +154,8 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void InSetTheTerrainAndTheFallEndNothingButBelowTheLineInRunEnds() {
-		Play(Start + "bike 0 -0.7\nbike 0 -3.5\nwait 0.5");
+	public void ADotInTheFinishOrTheBikeInSetEndsNothingButBelowTheLineInRunEnds() {
+		Play(Start + "mouse 1100 700\ndown\nup\nbike 0 -0.7\nbike 0 -3.5\nwait 0.5");
 		Assert.NotNull(GameObject.Find("Smoke"));
 		Assert.Equal(GameState.Set, GameStateManager.gameState);
 		Assert.Null(Notice);
