@@ -32,10 +32,11 @@ public class LevelManager : GameObjectTemplate {
 	}
 
 	/// <summary>
-	/// The state is moved off GameOver right away, so this handler starts the coroutine only once.
+	/// The state is moved off GameOver right away, so this handler starts the coroutine only once;
+	/// Idle keeps dots and play out until the level is built again.
 	/// </summary>
 	public override void GameOver () {
-		GameStateManager.gameState = GameState.Set;
+		GameStateManager.gameState = GameState.Idle;
 		StartCoroutine(ShowGameOverNotification());
 	}
 

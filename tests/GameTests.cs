@@ -136,9 +136,11 @@ public class GameTests {
 
 	[Fact]
 	public void CrashIntoTheTerrainInRunRestartsTheLevel() {
-		Play(Start + "mouse 300 650\ndown\nup\n" + PressPlay + "bike 0 -0.7\nwait 0.1");
+		Play(Start + "mouse 300 650\ndown\nup\n" + PressPlay + "bike 0 -0.7\nwait 0.1\n" + "mouse 400 650\ndown\nup\n" + PressPlay);
 		Assert.Equal("GameOver", Notice);
-		Play("wait 2");
+		Assert.Equal(GameState.Idle, GameStateManager.gameState);
+		Assert.Single(Shown("dot(Clone)"));
+		Play("wait 1.9");
 		AssertLevelStarted("Level - 1");
 	}
 
