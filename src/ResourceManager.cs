@@ -56,10 +56,8 @@ public class ResourceManager : MonoBehaviour {
 	}
 
 	public void DestroyListResource() {
-		GameObject resourceDestroyed;
 		for(int i=0;i<listResource.Count;i++) {
-			resourceDestroyed = listResource [i];
-			Destroy (resourceDestroyed);
+			Destroy (listResource [i]);
 		}
 	}
 

@@ -57,10 +57,8 @@ public class UnbreakableCollider : MonoBehaviour {
 	}
 
 	public void DestroyAdditionTrain () {
-		GameObject additionTrain;
 		for(int i=0;i<listAdditionTrain.Count;i++) {
-			additionTrain = listAdditionTrain[i];
-			Destroy(additionTrain);
+			Destroy(listAdditionTrain[i]);
 		}
 	}
 }
