@@ -96,7 +96,7 @@ public class LevelManager : GameObjectTemplate {
 		  CreateLevel ();
 		}
 		else {
-            dotDrawer.GetComponent<UnbreakableCollider> ().DestroyAdditionTrain ();
+            dotDrawer.GetComponent<UnbreakableCollider> ().DestroyListDot ();
 			resourceManager.GetComponent<ResourceManager>().DestroyListResource();
 			world.SetActive (true);
 			GameStateManager.gameState = GameState.Set;

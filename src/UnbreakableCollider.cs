@@ -7,7 +7,7 @@ public class UnbreakableCollider : MonoBehaviour {
 	private Vector3 lastDotPosition;
 	float forbidAreaY = 2.4f;
 	private ResourceManager rm;
-	List<GameObject> listAdditionTrain;
+	List<GameObject> listDot;
 
 	// Use this for initialization
 	void Start () {
@@ -16,12 +16,12 @@ public class UnbreakableCollider : MonoBehaviour {
 	}
 
 	public void Init() {
-		if (listAdditionTrain == null) {
-			listAdditionTrain = new List<GameObject>();
+		if (listDot == null) {
+			listDot = new List<GameObject>();
 		}
 		else {
-			DestroyAdditionTrain ();
-			listAdditionTrain = new List<GameObject>();
+			DestroyListDot ();
+			listDot = new List<GameObject>();
 		}
 	}
 		
@@ -52,13 +52,13 @@ public class UnbreakableCollider : MonoBehaviour {
 	private void MakeADot(Vector3 newDotPosition) {
 		// Dots are placed at z -1, the same depth as the bike.
 		GameObject newDot = ((Transform)Instantiate(DotPrefab, new Vector3(newDotPosition.x, newDotPosition.y,-1), Quaternion.identity)).gameObject;
-		listAdditionTrain.Add (newDot);
+		listDot.Add (newDot);
 		lastDotPosition = newDotPosition;
 	}
 
-	public void DestroyAdditionTrain () {
-		for(int i=0;i<listAdditionTrain.Count;i++) {
-			Destroy(listAdditionTrain[i]);
+	public void DestroyListDot () {
+		for(int i=0;i<listDot.Count;i++) {
+			Destroy(listDot[i]);
 		}
 	}
 }
