@@ -136,7 +136,7 @@ public class GameTests {
 
 	[Fact]
 	public void CrashIntoTheTerrainInRunRestartsTheLevel() {
-		Play(Start + "mouse 300 650\ndown\nup\n" + PressPlay + "bike 0 -0.7\nwait 0.1\n" + "mouse 400 650\ndown\nup\n" + PressPlay);
+		Play(Start + "mouse 300 650\ndown\nup\n" + PressPlay + "bike 0 -0.7\nwait 0.1\nmouse 400 650\ndown\nup\n" + PressPlay);
 		Assert.Equal("GameOver", Notice);
 		Assert.Equal(GameState.Idle, GameStateManager.gameState);
 		Assert.Single(Shown("dot(Clone)"));
